@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
+using IniFile = SolbeVik.ComSet.IniFile;
 
 namespace SolbeVik
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 
 namespace SolbeVik
 {
