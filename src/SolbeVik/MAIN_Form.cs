@@ -446,6 +446,7 @@ namespace SolbeVik
                                 modeinfo.strVer = arr[6];
                                 readstate = ReadState.NONE;
                                 CommIsOk = true;
+                                SetModelPara();
                             }
                             catch
                             {
@@ -539,20 +540,26 @@ namespace SolbeVik
                         if (convention == Convention.HEX)
                         {
                             SendReadData(HexCmd.ReadInfo);
-                            // HEX waits 100 ms for the reply before testing CommIsOk; the SCPI
-                            // branch tests CommIsOk without waiting.
+                            // Both protocols wait 100 ms for the reply before testing CommIsOk;
+                            // the SCPI reply sets CommIsOk in its handler on this UI thread, so
+                            // that queued handler is let run first.
                             Thread.Sleep(100);
                         }
                         else
                         {
                             SendDataStr("*IDN? \r\n");
+                            readstate = ReadState.IDN;
+                            Thread.Sleep(100);
+                            Application.DoEvents();
                         }
-                        // A port that gave no valid reply is closed before the next one is tried.
+                        // A port that gave no valid reply is closed before the next one is tried;
+                        // one that answered is kept.
                         if (CommIsOk == false)
                         {
                             serialPort1.Close();
                             CmdTextBox.AppendText(System.DateTime.Now.ToString("HH:mm:ss") + "：CLOSE/" + com + "\r\n");
                         }
+                        else break;
                     }
                     catch (System.Exception ex)
                     {
@@ -828,7 +835,8 @@ namespace SolbeVik
                 if (ds == null) ds = delegate ()
                 {
                     // Order per tick: connect if needed, send a pending setting, clear runstate,
-                    // advance the step program, then poll readings.
+                    // advance the step program, then the startup read while it is pending, else
+                    // poll readings.
                     AutoConcted();
                     SendCmdToPower();
                     // Any runstate set but not sent in this tick, e.g. while HEX is not connected,
@@ -836,9 +844,12 @@ namespace SolbeVik
                     this.runstate = RunState.NONE;
                     setupProgramPower(dataGridView1);
                     Thread.Sleep(100);
-                    // HEX polls with a status frame; SCPI starts the voltage query whose reply
-                    // chains to the current query.
-                    if ((cbAutotest.Checked == true) && (CommIsOk))
+                    // The startup read takes the poll's place while it is pending, as both use
+                    // the one readstate slot (in HEX, one 18-byte frame in flight). HEX polls
+                    // with a status frame; SCPI starts the voltage query whose reply chains to
+                    // the current query.
+                    if (ReadPowerFlag) ReadALL();
+                    else if ((cbAutotest.Checked == true) && (CommIsOk))
                     {
                         if (convention == Convention.HEX)
                         {
