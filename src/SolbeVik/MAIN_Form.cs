@@ -1112,6 +1112,9 @@ namespace SolbeVik
             PerformLayout();
 
             res.ApplyResources(this, "$this");
+            // The timer and the port's receive handler reach the form through Invoke, which runs
+            // them under their own thread's culture, so the chosen one is made theirs too.
+            CultureInfo.DefaultThreadCurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             // Grid headers are set by hand per language after the resources are applied.
             if (language == Language.English)
             {
