@@ -220,7 +220,7 @@ namespace SolbeVik
             this.rBInde.Name = "rBInde";
             this.rBInde.TabStop = true;
             this.rBInde.UseVisualStyleBackColor = true;
-            this.rBInde.CheckedChanged += new System.EventHandler(this.rBInde_CheckedChanged);
+            this.rBInde.Click += new System.EventHandler(this.rBInde_CheckedChanged);
             // 
             // cbKeylock
             // 

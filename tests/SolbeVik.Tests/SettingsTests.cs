@@ -31,8 +31,11 @@ namespace SolbeVik.Tests
                     app.Get<CheckBox>("cbKeylock").Checked = false;
                     app.Get<ToolStripMenuItem>("ScpiStripMenuItem").PerformClick();
                 });
+            Ui.TakeBoxes();
             using (var app = new App())
             {
+                // Restoring a mode sends nothing, so no closed-port error shows at the start.
+                Assert.Empty(Ui.TakeBoxes());
                 Assert.True(Ui.Run(() => app.Get<RadioButton>("rBPar").Checked));
                 Assert.False(Ui.Run(() => app.Get<RadioButton>("rBInde").Checked));
                 Assert.False(Ui.Run(() => app.Get<CheckBox>("cbKeylock").Checked));
