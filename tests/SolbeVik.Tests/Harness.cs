@@ -169,6 +169,7 @@ namespace SolbeVik.Tests
             MAIN_Form.CommIsOk = false;
             MAIN_Form.ReadPowerFlag = true;
             MAIN_Form.count = 0;
+            MAIN_Form.serialPort1.ReceivedBytesThreshold = 1;
             Form = Ui.Run(() =>
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;

@@ -83,6 +83,37 @@ namespace SolbeVik.Tests
         }
 
         [Fact]
+        public void PortDialogReopensThePortAndTheLinkComesBack()
+        {
+            using (var device = new Device())
+            using (var app = new App(hex: true).Connected())
+            {
+                ComSet dialog = SettingsTests.Open(app);
+                // Closed just after a reply, so no stale reply waits when the port reopens.
+                app.AfterReply();
+                Ui.Click(Ui.Field(dialog, "cbProt"));
+                Assert.False(MAIN_Form.serialPort1.IsOpen);
+                Ui.Wait(() => app.Text("LabComStatus") == "Disconnected");
+                Ui.TakeBoxes();
+                Ui.Run(() =>
+                {
+                    ((ComboBox)Ui.Field(dialog, "cbProt")).Text = "/dev/ttyUSB0";
+                    ((ComboBox)Ui.Field(dialog, "cbBaud")).Text = "9600";
+                    ((Button)Ui.Field(dialog, "OpenBtn")).PerformClick();
+                });
+                Assert.Empty(Ui.TakeBoxes());
+                Assert.Equal("Close", Ui.Run(() => ((Button)Ui.Field(dialog, "OpenBtn")).Text));
+                Assert.True(MAIN_Form.serialPort1.IsOpen);
+                int queries = device.Lines.Count(l => l == "HEX ReadInfo");
+                app.Set("VcomboBox", "7.5");
+                Ui.Wait(() => device.Lines.Count(l => l == "HEX ReadInfo") > queries && app.Text("LabComStatus") == "Connected");
+                app.Set("VcomboBox", "6.5");
+                device.WaitFor("V=6.50");
+                Ui.Run(() => dialog.Dispose());
+            }
+        }
+
+        [Fact]
         public void RecordingAddsARowEachSecondUntilStopped()
         {
             using (var device = new Device())
