@@ -16,7 +16,9 @@ namespace SolbeVik.Tests
             using (new Device())
             using (var app = new App(hex: true).Connected())
             {
-                Ui.Wait(() => app.Text("LabComStatus") == "Connected");
+                // The tick that connects shows Connected before the info reply is handled; the
+                // model shows from the next tick on.
+                Ui.Wait(() => app.Text("LabComStatus") == "Connected" && !string.IsNullOrEmpty(app.Text("LabMode")));
                 Assert.Equal("TPR32-5A", app.Text("LabMode"));
                 Assert.Equal("1.02", app.Text("LabVer"));
                 Assert.Equal("/dev/ttyUSB0", MAIN_Form.serialPort1.PortName);
