@@ -99,8 +99,8 @@ namespace SolbeVik.Tests
                 Ui.TakeBoxes();
                 Ui.Run(() =>
                 {
-                    ((ComboBox)Ui.Field(dialog, "cbProt")).Text = "/dev/ttyUSB0";
-                    ((ComboBox)Ui.Field(dialog, "cbBaud")).Text = "9600";
+                    SettingsTests.Combo(dialog, "cbProt").Text = "/dev/ttyUSB0";
+                    SettingsTests.Combo(dialog, "cbBaud").Text = "9600";
                     ((Button)Ui.Field(dialog, "OpenBtn")).PerformClick();
                 });
                 Assert.Empty(Ui.TakeBoxes());

@@ -74,6 +74,6 @@ namespace SolbeVik.Tests
             });
         }
 
-        static ComboBox Combo(ComSet dialog, string name) { return (ComboBox)Ui.Field(dialog, name); }
+        internal static ComboBox Combo(ComSet dialog, string name) { return (ComboBox)Ui.Field(dialog, name); }
     }
 }
