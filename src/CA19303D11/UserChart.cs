@@ -59,8 +59,7 @@ namespace CA19303D11
         public UserChart(string str)
         {
             InitializeComponent();
-            dt.Columns.Add("Time");
-            dt.Columns.Add("Data");
+            DataTable_Init();
             this.BackgroundImage = (Image)chartBmp;
            disVorI=str;
             if(str=="V")
@@ -137,6 +136,7 @@ namespace CA19303D11
             graphicsObj.DrawString("(V)", fnt, Brushes.White, new System.Drawing.Point(30, 10));
             graphicsObj.DrawString("(A)", fnt, Brushes.White, new System.Drawing.Point(chartBmp.Width - 50, 10));
             graphicsObj.DrawString("S", fnt, Brushes.White, new System.Drawing.Point(chartBmp.Width - 15, chartBmp.Height - 15));
+            if (pictureBox1.Image != null) pictureBox1.Image.Dispose();
             pictureBox1.Image = chartBmp;
        //跟踪显示
             int Line_Heigth = chartBmp.Height - 40;
@@ -216,8 +216,10 @@ namespace CA19303D11
 	        #endregion
         
             
-            // Only the Graphics is disposed. chartBmp stays alive as pictureBox1.Image.
+            // The pens, font and Graphics are disposed; chartBmp stays alive as pictureBox1.Image
+            // until the next plot replaces it.
             graphicsObj.Dispose();
+            kPen.Dispose(); VPen.Dispose(); IPen.Dispose(); zPen.Dispose(); fnt.Dispose();
 
         }
 
@@ -229,9 +231,9 @@ namespace CA19303D11
         private void UserChart_SizeChanged(object sender, EventArgs e)
         {
             if(disVorI=="V")
-            plot("", 0, 100, 10, 35, 7, 5, 1);
+            plot("", 0, 100, 10, 80, 10, 20, 0);
            else
-            plot("", 0, 100, 10, 35, 7, 5, 1);
+            plot("", 0, 100, 10, 6, 10, 1, 0);
         }
 
         private void pictureBox1_Click(object sender, EventArgs e)
