@@ -6,9 +6,10 @@ program's two protocols: 18-byte HEX frames (0xAA, command code in byte 1, big-e
 bytes 0..15 in bytes 16..17) and SCPI text lines. Its read-back comes from its own state: with
 output on, the voltage is the set voltage and the current is what a fixed load resistor draws at
 it, limited by the set current; with output off both are 0. Each command it takes is printed on
-standard output, one line each.
+standard output, one line each. Hex digits on standard input are sent to the program as those
+bytes, as line noise or another device on the line would send them.
 """
-import os, signal, sys, tty
+import os, select, signal, sys, tty
 
 LOAD_OHMS = 10.0
 MODEL, VERSION = 0, (1, 20)  # model code 0 is the TPR32-5A; version 1.020
@@ -108,8 +109,18 @@ def main(path):
     os.symlink(os.ttyname(slave), path)
     log('listening on ' + path)
     buf = b''
+    stdin = sys.stdin.fileno()
+    inputs = [master, stdin]
     try:
         while True:
+            ready = select.select(inputs, [], [])[0]
+            if stdin in ready:
+                text = os.read(stdin, 4096)
+                if not text:
+                    inputs.remove(stdin)
+                os.write(master, bytes.fromhex(text.decode()))
+            if master not in ready:
+                continue
             buf += os.read(master, 4096)
             while buf:
                 if buf[0] == 0xAA:

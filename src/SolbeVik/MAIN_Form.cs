@@ -347,6 +347,7 @@ namespace SolbeVik
                     else
                         ComDataValid = false;
                 }
+                else ComDataValid = false;
             }
             else//读SCPI串口协议
             {
@@ -370,11 +371,12 @@ namespace SolbeVik
                     if (convention == Convention.HEX)//二进制方式
                     {
                         // RxBuf[1] echoes the command code: 0 is device info, 1 is a status reply.
-                        switch (RxBuf[1])
+                        // Only a frame of 18 bytes with a good checksum is decoded.
+                        if (ComDataValid) switch (RxBuf[1])
                         {
                             case 0:
                                 if (RxBuf[2] == 0) { modeinfo.strMode = "TPR32-5A"; }
-                                else if (RxBuf[2] == 1) { modeinfo.strMode = "TPS300P"; }
+                                else if (RxBuf[2] == 1) { modeinfo.strMode = "TPR75-2A"; }
                                 else if (RxBuf[2] == 2) { modeinfo.strMode = "TPS300P"; }
                                 // Version is byte 3 plus byte 4 in thousandths, e.g. 1 and 20 give
                                 // 1.02.

@@ -130,13 +130,20 @@ namespace SolbeVik.Tests
         public Device()
         {
             process = Process.Start(new ProcessStartInfo("python3", "-u \"" + Path.Combine(Ui.Root, "stubs", "powersupply.py") + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
             process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
             process.BeginOutputReadLine();
             WaitFor("listening");
         }
 
         public string[] Lines { get { lock (lines) return lines.ToArray(); } }
+
+        /// <summary>Sends these bytes, given in hex, to the program as they are.</summary>
+        public void Send(string hex)
+        {
+            process.StandardInput.WriteLine(hex);
+            process.StandardInput.Flush();
+        }
 
         public void WaitFor(string text, int seconds = 20)
         {

@@ -28,6 +28,24 @@ namespace SolbeVik.Tests
         }
 
         [Fact]
+        public void OnlyAFrameWithAGoodChecksumIsDecoded()
+        {
+            using (var device = new Device())
+            using (var app = new App(hex: true).Connected())
+            {
+                // An info frame for model code 1, the TPR75-2A, first with a bad checksum.
+                const string frame = "AA 00 01 01 14 00 00 00 00 00 00 00 00 00 00 00 ";
+                app.AfterReply();
+                device.Send(frame + "00 00");
+                Ui.Wait(() => app.Log.Contains(frame + "00 00"));
+                Assert.Equal("TPR32-5A", Ui.Run(() => app.Form.modeinfo.strMode));
+                device.Send(frame + "00 C0");
+                Ui.Wait(() => app.Text("LabMode") == "TPR75-2A");
+                Assert.Equal(7550, Ui.Run(() => app.Get<TrackBar>("VtrackBar").Maximum));
+            }
+        }
+
+        [Fact]
         public void SettingsReachTheDeviceAndAreReadBack()
         {
             using (var device = new Device())
