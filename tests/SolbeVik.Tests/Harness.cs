@@ -17,7 +17,7 @@ namespace SolbeVik.Tests
 {
     /// <summary>
     /// One UI thread for every test, in a working folder of its own. A timer on it answers what
-    /// the program opens modally: message boxes are recorded and closed, a save dialog is given
+    /// the program opens modally: message boxes are recorded and answered OK, a save dialog is given
     /// SavePath (or cancelled when it is null).
     /// </summary>
     public static class Ui
@@ -25,6 +25,7 @@ namespace SolbeVik.Tests
         static Control host;
         public static readonly List<string> Boxes = new List<string>();
         public static string SavePath;
+        static bool clicking;
         public static readonly string Root = FindRoot();
 
         static Ui()
@@ -64,13 +65,17 @@ namespace SolbeVik.Tests
                 if (form.GetType().Name == "MessageBoxForm")
                 {
                     lock (Boxes) Boxes.Add(form.Text + "|" + Field(form, "msgbox_text"));
-                    form.Close();
+                    form.DialogResult = DialogResult.OK;
                 }
-                else if (form.GetType().Name == "DialogForm")
+                else if (form.GetType().Name == "DialogForm" && !clicking)
                 {
                     object dialog = Field(form, "owner");
                     if (SavePath != null) ((ComboBox)Field(dialog, "fileNameComboBox")).Text = SavePath;
-                    ((Button)Field(dialog, SavePath != null ? "openSaveButton" : "cancelButton")).PerformClick();
+                    Button button = (Button)Field(dialog, SavePath != null ? "openSaveButton" : "cancelButton");
+                    // Clicked after this tick, as a tick that is still running is not raised again,
+                    // so a box that the click opens is answered by the next one.
+                    clicking = true;
+                    form.BeginInvoke((Action)(() => { button.PerformClick(); clicking = false; }));
                 }
             }
         }
