@@ -65,6 +65,7 @@ namespace SolbeVik
                 System.Windows.Forms.Application.DoEvents();
             }
             //画线
+            range = workSheet.UsedRange;
             range.Borders[Excel.XlBordersIndex.xlInsideHorizontal].Weight = Excel.XlBorderWeight.xlMedium;
             if (dt.Columns.Count > 1)
             {
@@ -116,7 +117,7 @@ namespace SolbeVik
                     cellStyle.Alignment = HorizontalAlignment.Center;//表头标题居中显示
                     //字体样式设置
                     IFont dataFont = workbook.CreateFont();
-                    dataFont.Boldweight = 20;
+                    dataFont.Boldweight = (short)FontBoldWeight.Bold;
                     dataFont.FontHeightInPoints = 14;//设置字体的大小为14
                     cellStyle.SetFont(dataFont);//表头单元格字体为默认黑色宇体
 
@@ -158,7 +159,7 @@ namespace SolbeVik
                     {
                         // A write failure, such as the file being held open in Excel, is shown to
                         // the user and returns false instead of throwing.
-                        using (fs = File.OpenWrite(saveFileDialog1.FileName))
+                        using (fs = File.Create(saveFileDialog1.FileName))
                         {
                             workbook.Write(fs);
                             result = true;

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft.Office.Interop.Excel, the COM interop assembly of an installed Excel,
 // which cannot be had here. It holds only the members ToExcel.ExportToExcel calls and keeps the
 // workbook's cells in memory; making the application visible prints the first sheet's cells to
-// standard output, one row a line, tab-separated.
+// standard output, one row a line, tab-separated, then a line for each range given borders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,17 +65,26 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Worksheet
     {
-        public Range Cells { get; } = new Range(null);
+        public Range Cells { get; } = new Range(null, "");
+
+        public Range UsedRange { get { return Cells.Used(); } }
     }
 
     public class Range
     {
         private readonly Dictionary<Tuple<int, int>, Range> cells;
+        private readonly List<Range> areas;
+        private readonly string address;
 
-        internal Range(Dictionary<Tuple<int, int>, Range> sheet)
+        internal Range(Range sheet, string address)
         {
-            cells = sheet ?? new Dictionary<Tuple<int, int>, Range>();
+            cells = sheet == null ? new Dictionary<Tuple<int, int>, Range>() : sheet.cells;
+            areas = sheet == null ? new List<Range>() : sheet.areas;
+            this.address = address;
         }
+
+        private int LastRow { get { return cells.Keys.Select(k => k.Item1).DefaultIfEmpty(0).Max(); } }
+        private int LastColumn { get { return cells.Keys.Select(k => k.Item2).DefaultIfEmpty(0).Max(); } }
 
         public object Value { get; set; }
         public object HorizontalAlignment { get; set; }
@@ -89,16 +98,25 @@ namespace Microsoft.Office.Interop.Excel
             {
                 Tuple<int, int> key = Tuple.Create(Convert.ToInt32(row), Convert.ToInt32(column));
                 Range cell;
-                if (!cells.TryGetValue(key, out cell)) cells[key] = cell = new Range(cells);
+                if (!cells.TryGetValue(key, out cell)) cells[key] = cell = new Range(this, "R" + key.Item1 + "C" + key.Item2);
                 return cell;
             }
             set { ((Range)this[row, column]).Value = value; }
         }
 
+        // From the first cell to the last row and column that hold one; the first cell alone on an
+        // empty sheet.
+        internal Range Used()
+        {
+            Range area = new Range(this, "R1C1:R" + Math.Max(LastRow, 1) + "C" + Math.Max(LastColumn, 1));
+            areas.Add(area);
+            return area;
+        }
+
         internal string ToText()
         {
-            int rows = cells.Keys.Select(k => k.Item1).DefaultIfEmpty(0).Max();
-            int columns = cells.Keys.Select(k => k.Item2).DefaultIfEmpty(0).Max();
+            int rows = LastRow;
+            int columns = LastColumn;
             var text = new System.Text.StringBuilder();
             for (int r = 1; r <= rows; r++)
             {
@@ -110,6 +128,8 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 text.AppendLine(string.Join("\t", line));
             }
+            foreach (Range range in cells.Values.Concat(areas).Where(r => r.Borders.Count > 0))
+                text.AppendLine(range.address + " borders " + range.Borders);
             return text.ToString();
         }
     }
@@ -131,6 +151,13 @@ namespace Microsoft.Office.Interop.Excel
                 if (!borders.TryGetValue(index, out border)) borders[index] = border = new Border();
                 return border;
             }
+        }
+
+        internal int Count { get { return borders.Count; } }
+
+        public override string ToString()
+        {
+            return string.Join(" ", borders.Select(b => b.Key + "=" + b.Value.Weight));
         }
     }
 

@@ -27,10 +27,12 @@ namespace SolbeVik.Tests
         [Fact]
         public void DataTableToExcelWritesTheHeaderAndRows()
         {
+            // A larger file of the same name is there already.
             string path = Path.GetFullPath("recording.xls");
-            File.Delete(path);
+            File.WriteAllBytes(path, new byte[1 << 20]);
             Ui.SavePath = path;
             Assert.True(Ui.Run(() => new ToExcel().DataTableToExcel(Recording(2))));
+            Assert.True(new FileInfo(path).Length < 1 << 20);
             using (FileStream file = File.OpenRead(path))
             {
                 ISheet sheet = new HSSFWorkbook(file).GetSheetAt(0);
@@ -55,20 +57,27 @@ namespace SolbeVik.Tests
         }
 
         [Fact]
-        public void ExportToExcelShowsTheHeaderAndRows()
+        public void ExportToExcelShowsTheHeaderRowsAndGrid()
         {
-            var output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
+            Func<DataTable, string> shown = table =>
             {
-                Ui.Run(() => new ToExcel().ExportToExcel(Recording(2)));
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Equal("Time\tVoltage\tCurrent\n0\t12\t0.5\n1\t12.5\t0.5\n", output.ToString().Replace("\r", ""));
+                var output = new StringWriter();
+                TextWriter console = Console.Out;
+                Console.SetOut(output);
+                try
+                {
+                    Ui.Run(() => new ToExcel().ExportToExcel(table));
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+                return output.ToString().Replace("\r", "");
+            };
+            Assert.Equal("Time\tVoltage\tCurrent\n0\t12\t0.5\n1\t12.5\t0.5\n" +
+                "R1C1:R3C3 borders xlInsideHorizontal=xlMedium xlInsideVertical=xlMedium\n", shown(Recording(2)));
+            // A table with no columns has no cells, and its grid goes to the first cell alone.
+            Assert.Equal("R1C1:R1C1 borders xlInsideHorizontal=xlMedium\n", shown(new DataTable()));
         }
     }
 }
