@@ -136,7 +136,9 @@ namespace CA19303D11
             graphicsObj.DrawString("(V)", fnt, Brushes.White, new System.Drawing.Point(30, 10));
             graphicsObj.DrawString("(A)", fnt, Brushes.White, new System.Drawing.Point(chartBmp.Width - 50, 10));
             graphicsObj.DrawString("S", fnt, Brushes.White, new System.Drawing.Point(chartBmp.Width - 15, chartBmp.Height - 15));
-            if (pictureBox1.Image != null) pictureBox1.Image.Dispose();
+            // The previous image is disposed, but for the first one, which the constructor also
+            // made the control's background.
+            if (pictureBox1.Image != null && pictureBox1.Image != BackgroundImage) pictureBox1.Image.Dispose();
             pictureBox1.Image = chartBmp;
        //跟踪显示
             int Line_Heigth = chartBmp.Height - 40;
